@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using DG.Tweening;
 
 /// <summary>
 /// In-game panels. Indices used: 0 objective, 1 play HUD, 2 time-up offer, 3 fail, 4 complete, 5

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DG.Tweening;
 
 /// <summary>
 /// Customer who walks to the drone once check goes false, then fades out and hands control back.
