@@ -96,6 +96,9 @@ public class GameLogic : MonoBehaviour
 				{
 					level_manager.levels[level].pick_pizza[pick_points].SetActive(true);
 					minimap.Target = level_manager.levels[level].pick_pizza[pick_points].transform;
+					// No customer cutscene brings the joysticks back here, so they come back at once.
+					game_play_reference.controller1.SetActive(true);
+					game_play_reference.controller2.SetActive(true);
 				}
 
 				else if(level_manager.levels[level].drop_pizza.Length > pick_points)

@@ -41,6 +41,10 @@ public class LevelComplete : MonoBehaviour
             {
                 ui_reference.panelManager.GetComponent<PanelManager>().activatingPanels(6);
             }
+            else
+            {
+                ui_reference.panelManager.GetComponent<PanelManager>().activatingPanels(4);
+            }
         }
         else if(LevelSelection.current_level == 9)
         {

@@ -28,9 +28,9 @@ public class TimeController : MonoBehaviour {
             gameObject.GetComponentInParent<GamePlayReference> ().timer_text.text = minutes.ToString ("00") + ":" + seconds.ToString ("00");
 
         }
-        // The cast truncates, so any timer from just above -1 to just below 1 counts as time up,
-        // and this check runs even when the timer is stopped.
-        if ((int)timer == 0) {
+        // The cast truncates, so any timer from just above -1 to just below 1 counts as time up;
+        // it is checked only while the timer runs.
+        if (start_timer && (int)timer == 0) {
             gameObject.GetComponent<LevellFail> ().timeUp ();
             start_timer = false;
             no_of_stars = 0;
