@@ -49,7 +49,8 @@ public static class Host
     }
 
     /// <summary>Replaces the scene: its active scripts are disabled and its objects dropped, then the
-    /// builder runs and the new objects are woken.</summary>
+    /// builder runs and the new objects are woken and started, ready for the first frame that the
+    /// player sees.</summary>
     public static void Load(string name)
     {
         foreach (GameObject o in Roots)
@@ -63,6 +64,7 @@ public static class Host
         foreach (GameObject o in objects.ToList())
             foreach (Component c in o.components.ToList())
                 if (o.activeInHierarchy) Wake(c);
+        Starts();
     }
 
     public static void Run(float seconds)
@@ -73,12 +75,7 @@ public static class Host
     public static void Frame()
     {
         Time.deltaTime = FrameLength * Time.timeScale;
-        for (List<MonoBehaviour> fresh; (fresh = Scripts().Where(m => !m.started).ToList()).Count > 0;)
-            foreach (MonoBehaviour m in fresh)
-            {
-                m.started = true;
-                Send(m, "Start");
-            }
+        Starts();
         foreach (Action action in later.ToList())
         {
             later.Remove(action);
@@ -162,6 +159,17 @@ public static class Host
         {
             Console.WriteLine("error in " + target.GetType().Name + "." + message + ": " + (e.InnerException ?? e).Message);
         }
+    }
+
+    /// <summary>Start for the scripts that are new, before their first Update.</summary>
+    static void Starts()
+    {
+        for (List<MonoBehaviour> fresh; (fresh = Scripts().Where(m => !m.started).ToList()).Count > 0;)
+            foreach (MonoBehaviour m in fresh)
+            {
+                m.started = true;
+                Send(m, "Start");
+            }
     }
 
     static List<MonoBehaviour> Scripts() => objects.ToList().SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(m => m.live).ToList();
