@@ -56,6 +56,7 @@ public static class Host
         foreach (GameObject o in Roots)
             if (o.activeSelf) Activate(o, false);
         objects.Clear();
+        destroyed.Clear();
         timed.Clear();
         Console.WriteLine("scene " + name);
         building = true;

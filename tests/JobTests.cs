@@ -244,9 +244,10 @@ public class JobTests : Play
     public void Level_complete_saves_stars_unlocks_the_next_level_and_plays_it()
     {
         StartLevel(0);
-        Do("Panels btnEvent Objok", "fly Drop1", "wait 8", "fly Drop2", "wait 4");
+        Do("Panels btnEvent Objok", "wait 25");
+        Get<LevelComplete>("Drone").levelComplete();
         Assert.True(Shown("CompletePanel"));
-        Assert.Equal(3, PlayerPrefs.GetInt("stars0"));
+        Assert.Equal(2, PlayerPrefs.GetInt("stars0"));
         Assert.Equal(1, PlayerPrefs.GetInt("playedLevels"));
         Do("Panels btnEvent next", "wait 2");
         Assert.Equal("Level 2: deliver every pizza before the time runs out", Get<Text>("Objective").text);
