@@ -2,28 +2,28 @@ using UnityEngine;
 
 /// <summary>
 /// Shows one camera at a time. Cameras 0 to 3 are the player's and 4 is the customer cutscene
-/// camera; j is the player's choice, static so it lasts from level to level.
+/// camera; selected_camera is the player's choice, static so it lasts from level to level.
 /// </summary>
 public class CameraController : MonoBehaviour
 {
     public GameObject[] cameras;
-    public static int j;
+    public static int selected_camera;
 
     void Start()
     {
-        activeCamera(j);
+        activeCamera(selected_camera);
     }
     /// <summary>
     /// The camera button: moves on to the next of the player's cameras, round again after 3.
     /// </summary>
     public void changeCamera()
     {
-        j++;
-        if (j > 3)
+        selected_camera++;
+        if (selected_camera > 3)
         {
-            j = 0;
+            selected_camera = 0;
         }
-        activeCamera(j);
+        activeCamera(selected_camera);
     }
     public void activeCamera(int val)
     {

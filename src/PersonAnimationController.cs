@@ -66,7 +66,7 @@ public class PersonAnimationController : MonoBehaviour
     void deactivatePanel()
     {
         // Returns to the camera the player chose before the cutscene.
-        Cameras.GetComponent<CameraController>().activeCamera(CameraController.j);
+        Cameras.GetComponent<CameraController>().activeCamera(CameraController.selected_camera);
         pause_btn.SetActive(true);
         camera_btn.SetActive(true);
         fade_in_out.SetActive(false);
