@@ -21,7 +21,7 @@ public class GameLogic : MonoBehaviour
     private int pizzas;
     private int customer_point;
     public static int level;
-    private bool check;
+    private bool return_to_shop;
     private bool check1;
 
     private void Awake()
@@ -37,7 +37,7 @@ public class GameLogic : MonoBehaviour
         pick_points = 0;
         pizzas = 0;
         customer_point = 0;
-        check = false;
+        return_to_shop = false;
         level_manager = this.gameObject.GetComponentInParent<LevelManager>();
         game_play_reference = this.gameObject.GetComponentInParent<GamePlayReference>();
         game_play_reference.fade_in_out.GetComponent<Animator>().enabled = false;
@@ -144,9 +144,9 @@ public class GameLogic : MonoBehaviour
 					minimap.Target = level_manager.levels[level].drop_pizza[pick_points].transform;
 					// Marks that a normal drop happened, so the next finish beyond drop_pizza
 					// triggers the return trip to the shop instead of completion.
-					check = true;
+					return_to_shop = true;
 				}
-				else if(check)
+				else if(return_to_shop)
 				{
 					level_manager.levels[level].customers[customer_point].GetComponent<PersonAnimationController>().check = false;
 					customer_point++;
@@ -158,7 +158,7 @@ public class GameLogic : MonoBehaviour
 					minimap.Target = level_manager.levels[level].new_pick_point.transform;
 					// Cleared so the delivery to new_drop_point after the return trip goes to the
 					// completion branch.
-					check = false;
+					return_to_shop = false;
 				}
 				else
 				{
